@@ -39,6 +39,8 @@ namespace GoBang
 		private System.Windows.Forms.ToolStripMenuItem tsmHelp;
 		private System.Windows.Forms.ToolStripMenuItem tsmiStart;
 		private System.Windows.Forms.ToolStripMenuItem tsmiClose;
+		private System.Windows.Forms.ToolStripMenuItem tsmiPvC;
+		private System.Windows.Forms.ToolStripMenuItem tsmiPvP;
 		private System.Windows.Forms.ToolStripMenuItem tsmiServer;
 		private System.Windows.Forms.ToolStripMenuItem tsmiClient;
 		private System.Windows.Forms.ToolStripMenuItem tsmiRestart;
@@ -193,6 +195,8 @@ namespace GoBang
 			this.tsmPCGame = new System.Windows.Forms.ToolStripMenuItem();
 			this.tsmiStart = new System.Windows.Forms.ToolStripMenuItem();
 			this.tsmiClose = new System.Windows.Forms.ToolStripMenuItem();
+			this.tsmiPvC = new System.Windows.Forms.ToolStripMenuItem();
+			this.tsmiPvP = new System.Windows.Forms.ToolStripMenuItem();
 			this.tsmNet = new System.Windows.Forms.ToolStripMenuItem();
 			this.tsmiServer = new System.Windows.Forms.ToolStripMenuItem();
 			this.tsmiClient = new System.Windows.Forms.ToolStripMenuItem();
@@ -567,6 +571,8 @@ namespace GoBang
 			// 
 			this.tsmPCGame.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 				this.tsmiStart,
+				this.tsmiPvC,
+				this.tsmiPvP,
 				this.tsmiClose});
 			this.tsmPCGame.Name = "tsmPCGame";
 			this.tsmPCGame.Size = new System.Drawing.Size(68, 21);
@@ -578,6 +584,20 @@ namespace GoBang
 			this.tsmiStart.Size = new System.Drawing.Size(151, 22);
 			this.tsmiStart.Text = "开始游戏(F1)";
 			this.tsmiStart.Click += new System.EventHandler(this.tsmiStart_Click);
+			// 
+			// tsmiPvC
+			// 
+			this.tsmiPvC.Name = "tsmiPvC";
+			this.tsmiPvC.Size = new System.Drawing.Size(151, 22);
+			this.tsmiPvC.Text = "人机对战";
+			this.tsmiPvC.Click += new System.EventHandler(this.tsmiPvC_Click);
+			// 
+			// tsmiPvP
+			// 
+			this.tsmiPvP.Name = "tsmiPvP";
+			this.tsmiPvP.Size = new System.Drawing.Size(151, 22);
+			this.tsmiPvP.Text = "双人对战";
+			this.tsmiPvP.Click += new System.EventHandler(this.tsmiPvP_Click);
 			// 
 			// tsmiClose
 			// 
@@ -982,6 +1002,7 @@ namespace GoBang
 				wplayers = true;
 				if(hem==true)
 				{
+					begin = false;
 					gin = "gin;hem";
 					frServer.getin(gin);
 				}
@@ -1733,6 +1754,7 @@ namespace GoBang
 		public void KongJianName()
 		{
 			this.huihe = 0;
+			per = 2;
 			lbFristName.Text = "待定";
 			lbWinner.Text = "待定";
 			
