@@ -11,8 +11,6 @@ namespace WindowsApplication1
         [STAThread]
         static void Main(string[] args)
         {
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new Form1(args[0], args[1]));
         }
     }

@@ -29,11 +29,15 @@ namespace CrystalDecisions.Windows.Forms
                 if (report == null)
                     return;
                 StringBuilder texts = new StringBuilder();
+                int lines = 0;
                 foreach (ReportObject item in report.ReportDefinition.ReportObjects)
                 {
                     TextObject text = item as TextObject;
                     if (text != null)
+                    {
                         texts.AppendLine(text.Caption + "：" + text.Text);
+                        lines++;
+                    }
                 }
                 DataGridView grid = new DataGridView();
                 grid.Dock = DockStyle.Fill;
@@ -44,8 +48,7 @@ namespace CrystalDecisions.Windows.Forms
                 header.Dock = DockStyle.Top;
                 header.Multiline = true;
                 header.ReadOnly = true;
-                header.ScrollBars = ScrollBars.Vertical;
-                header.Height = 200;
+                header.Height = (lines + 1) * header.Font.Height;
                 header.Text = texts.ToString();
                 Controls.Add(grid);
                 Controls.Add(header);
