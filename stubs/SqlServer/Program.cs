@@ -1,5 +1,4 @@
-// Stand-in for SQL Server, which cannot run here. It listens on 127.0.0.1:1433 (or the port given
-// as the first argument) and speaks as much of TDS 7.4 as System.Data.SqlClient uses for the grade
+// Stand-in for SQL Server, which cannot run here. It listens on 127.0.0.1:1433 and speaks as much of TDS 7.4 as System.Data.SqlClient uses for the grade
 // report: PRELOGIN (no encryption), LOGIN7, SQL batches and RPC sp_executesql. It runs no SQL of
 // its own: every statement goes to PostgreSQL through Npgsql, on the database named by the login.
 //   exec NAME v1, v2, ..., @a output, @b output, ...  ->  SELECT * FROM NAME($1, $2, ...)
@@ -13,10 +12,9 @@ using System.Text.RegularExpressions;
 using Npgsql;
 
 Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-int port = args.Length > 0 ? int.Parse(args[0]) : 1433;
-var listener = new TcpListener(IPAddress.Loopback, port);
+var listener = new TcpListener(IPAddress.Loopback, 1433);
 listener.Start();
-Console.WriteLine("SQL Server stand-in listening on 127.0.0.1:" + port);
+Console.WriteLine("SQL Server stand-in listening on 127.0.0.1:1433");
 while (true)
 {
     var client = listener.AcceptTcpClient();
@@ -57,7 +55,7 @@ class TdsSession
                 Send(reply, 0x04);
             }
         }
-        catch (Exception e) when (e is IOException || e is EndOfStreamException || e is SocketException) { }
+        catch (Exception e) when (e is IOException || e is SocketException) { }
         finally { pg?.Dispose(); stream.Dispose(); }
     }
 
@@ -101,11 +99,9 @@ class TdsSession
     {
         int offset = BitConverter.ToUInt16(data, 68), chars = BitConverter.ToUInt16(data, 70);
         string database = Encoding.Unicode.GetString(data, offset, chars * 2);
-        string baseConnection = Environment.GetEnvironmentVariable("SQLSERVER_STANDIN_PG")
-            ?? "Host=/var/run/postgresql;Username=" + Environment.UserName;
-        pg = new NpgsqlConnection(baseConnection + ";Database=" + database);
+        pg = new NpgsqlConnection("Host=/var/run/postgresql;Username=" + Environment.UserName + ";Database=" + database);
         try { pg.Open(); }
-        catch (Exception e) when (e is NpgsqlException || e is PostgresException)
+        catch (NpgsqlException e)
         {
             reply.Error(4060, "Cannot open database \"" + database + "\": " + e.Message);
             reply.Done(0xFD, 0x02, 0, 0);
@@ -217,15 +213,7 @@ class TdsSession
         var quoted = Regex.Match(text, @"^N?'((?:[^']|'')*)'$", RegexOptions.Singleline);
         if (quoted.Success)
             return quoted.Groups[1].Value.Replace("''", "'");
-        if (text.Equals("null", StringComparison.OrdinalIgnoreCase))
-            return DBNull.Value;
-        if (int.TryParse(text, out int i))
-            return i;
-        if (long.TryParse(text, out long l))
-            return l;
-        if (decimal.TryParse(text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal d))
-            return d;
-        return text;
+        return int.TryParse(text, out int i) ? i : text;
     }
 
     void Query(string sql, Tokens reply, byte done)
@@ -239,7 +227,7 @@ class TdsSession
         for (int c = 0; c < reader.FieldCount; c++)
         {
             Type t = reader.GetFieldType(c);
-            types[c] = t == typeof(int) ? (INTN, 4) : t == typeof(short) ? (INTN, 2) : t == typeof(long) ? (INTN, 8) : (NVARCHAR, 8000);
+            types[c] = t == typeof(int) ? (INTN, 4) : t == typeof(short) ? (INTN, 2) : (NVARCHAR, 8000);
             reply.Bytes(0, 0, 0, 0, 0x09, 0x00); // user type, flags: nullable, updatable unknown
             reply.Bytes(types[c].type);
             if (types[c].type == INTN)
@@ -297,15 +285,6 @@ class Reader(byte[] data, int at)
         {
             int len = Byte();
             p.Value = len == 0 ? null : BitConverter.ToInt64(Take(len).Concat(new byte[8]).ToArray(), 0);
-        }
-        else if (p.MaxLength == 0xFFFF)
-        {
-            ulong total = BitConverter.ToUInt64(Take(8), 0);
-            var chunks = new MemoryStream();
-            if (total != ulong.MaxValue)
-                for (int len; (len = BitConverter.ToInt32(Take(4), 0)) > 0;)
-                    chunks.Write(Take(len));
-            p.Value = total == ulong.MaxValue ? null : Decode(p.Type, chunks.ToArray());
         }
         else
         {
