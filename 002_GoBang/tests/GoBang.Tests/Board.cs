@@ -28,7 +28,10 @@ class Board : FrMain
 			{
 				foreach(Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
 				{
-					Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+					// A box that is closed before it is shown stays open: close it again, count it once.
+					if(box.Tag == null)
+						Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+					box.Tag = Messages;
 					box.Close();
 				}
 			};
