@@ -836,10 +836,10 @@ namespace GoBang
 				}
 			}
 
-			if(over == false)   //游戏继续
+			if(win0 == false && win1 == false)   //游戏继续
 			{
 				// Rows 0 and 1 of ifwin are white and black. The first counter found at 5 decides
-				// the winner.
+				// the winner. A draw on the same move does not stop the scan: the five wins.
 				for(i=0; i<=1; i++)
 					for(j=0; j<572; j++)
 					{
@@ -849,17 +849,19 @@ namespace GoBang
 							{
 								win0 = true;
 								over = true;
+								GetScore(player1lines,player2lines,ref score1,ref score2);
 								break;
 							}
 							else
 							{
 								win1 = true;
 								over = true;
+								GetScore(player1lines,player2lines,ref score1,ref score2);
 								break;
 							}
 						}
 						else 
-							if(over==true)
+							if(win0 == true || win1 == true)
 							break;					
 					}
 			}
@@ -871,7 +873,7 @@ namespace GoBang
 			if(e.KeyCode == Keys.Escape)
 				Close();    //程序退出
 			if(e.KeyCode == Keys.F1)
-				gamebegin();//按功能键F1游戏重新开始
+				KongJianName();//按功能键F1游戏重新开始
 			paintdown();
 
 		}
@@ -881,7 +883,7 @@ namespace GoBang
 			x = e.X;
 			y = e.Y;
 			m = (int)Math.Floor(x/40.0);
-			n = (int)Math.Floor(y/40.0);
+			n = (int)Math.Floor((y-10)/40.0);
 			label5.Text = "X"+m + " Y" + n;
 			
 		}
@@ -1026,9 +1028,9 @@ namespace GoBang
 			
 			long sangetime = System.Environment.TickCount;
 			long haveseconds = sangetime - computertime;
-			long hs = haveseconds / 3596400 % 24;
-			long ms = haveseconds / 59940 % 60;
-			long ss = haveseconds / 999 % 60;
+			long hs = haveseconds / 3600000 % 24;
+			long ms = haveseconds / 60000 % 60;
+			long ss = haveseconds / 1000 % 60;
 			label3.Text = DateTime.Now.ToLongTimeString();
 			label4.Text = string.Format("程序已启动{0}小时，{1}分钟，{2}秒",hs.ToString(),ms.ToString(),ss.ToString());
 		}
@@ -1038,12 +1040,12 @@ namespace GoBang
 		{
 			if(player1 == true)         //如果轮到棋盘1下（人）
 			{
-				// The board is 15 cells of 40 px, so 600 px wide. Clicks outside it are ignored,
-				// and floor(x/40) gives a cell index from 0 to 14.
-				if(x<600&&y<600)
+				// The board is 15 cells of 40 px, so 600 px wide, drawn 10 px down. Clicks outside
+				// it are ignored, and floor(x/40) and floor((y-10)/40) give cell indexes from 0 to 14.
+				if(x<600&&y<610)
 				{
 					m = (int)Math.Floor(x/40.0);
-					n = (int)Math.Floor(y/40.0);
+					n = (int)Math.Floor((y-10)/40.0);
 
 					if(shifouxiazi[m,n] == 2)    //如果该点没下过子
 					{
@@ -1110,10 +1112,10 @@ namespace GoBang
 				//如果轮到棋盘2下（人）
 				if(player2 == true)
 				{
-					if(x<600&&y<600)
+					if(x<600&&y<610)
 					{
 						m = (int)Math.Floor(x/40.0);
-						n = (int)Math.Floor(y/40.0);
+						n = (int)Math.Floor((y-10)/40.0);
 						if(shifouxiazi[m,n] == 2)
 						{
 							lbPState1.Text = "X"+m + " Y" + n;
@@ -1172,10 +1174,10 @@ namespace GoBang
             {
 				if(player1==true)
 				{
-					if(x<600&&y<600)
+					if(x<600&&y<610)
 					{
 						m = (int)Math.Floor(x/40.0);
-						n = (int)Math.Floor(y/40.0);
+						n = (int)Math.Floor((y-10)/40.0);
 
 						if(shifouxiazi[m,n] == 2)    //如果该点没下过子
 						{
@@ -1244,10 +1246,10 @@ namespace GoBang
 				{
 					if(player2==true)
 					{
-						if(x<600&&y<600)
+						if(x<600&&y<610)
 						{
 							m = (int)Math.Floor(x/40.0);
-							n = (int)Math.Floor(y/40.0);
+							n = (int)Math.Floor((y-10)/40.0);
 							if(shifouxiazi[m,n] == 2)
 							{
 								lbPState1.Text = "X"+m + " Y" + n;
@@ -1365,6 +1367,8 @@ namespace GoBang
 		//摆放棋子
 		public void paint()
 		{
+			if(oo != null)
+				oo.Dispose();
 			oo = this.CreateGraphics();
 			oo.DrawImage(map,0,10,map.Width+0,map.Height);
 			// per and wpx/wpy carry a stone placed from outside this form. per 0 is white, 1 is
@@ -1389,8 +1393,8 @@ namespace GoBang
 							computerdown();
 					}
 				}
-				// The break only leaves the inner loop. The over test in the else branch stops the
-				// outer loop's next pass.
+				// The break only leaves the inner loop. The win test in the else branch stops the
+				// outer loop's next pass. A draw set by the computer's move does not stop the scan.
 				for(i=0; i<=1; i++)//判断是否获得胜利
 					for(j=0; j<572; j++)
 					{
@@ -1414,7 +1418,7 @@ namespace GoBang
 							}
 						}
 						else 
-							if(over==true)
+							if(win0 == true || win1 == true)
 							break;					
 					}
 			}
@@ -1792,6 +1796,8 @@ namespace GoBang
 			if(wplayers==false)//如果不是网络游戏
 			{
 				Random rnd = new Random(unchecked((Int32)DateTime.Now.Ticks));
+				player1 = false;
+				player2 = false;
 				if(rnd.Next()%2 == 0)
 					player2 = true;
 				else

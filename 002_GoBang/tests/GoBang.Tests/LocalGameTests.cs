@@ -19,6 +19,26 @@ public class LocalGameTests
 	}
 
 	[Fact]
+	public void BeatingTheComputerWithAClickShowsTheWinnersScore()
+	{
+		using(Board board = new Board())
+		{
+			board.ClickMenu("tsmiPvC");
+			board.WhiteFirst();
+			// The computer answers X7Y7, X3Y5, X4Y3, X4Y4, X4Y2 and X4Y5; white's column X3 is complete first.
+			foreach(int n in new[] { 3, 4, 2 })
+				board.Play(3, n);
+			board.Play(2, 2);
+			board.Play(1, 2);
+			board.Play(3, 1);
+			board.Play(3, 0);
+			Assert.True(board.win0 && board.over);
+			// The larger of the two sums of the score boards that the computer's last move built.
+			Assert.Equal(new[] { "玩家", "9290" }, new[] { board.lbWinner.Text, Board.Get<Label>(board, "lbWinScores").Text });
+		}
+	}
+
+	[Fact]
 	public void TwoPlayersAlternateWhiteAndBlack()
 	{
 		using(Board board = new Board())
