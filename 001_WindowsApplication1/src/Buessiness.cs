@@ -43,17 +43,23 @@ namespace WindowsApplication1
             mysqlcmd.Parameters["@tname"].Direction = ParameterDirection.Output;
             // The output values can only be read after execution. Before that they are still
             // unset.
-            mysqlcmd.ExecuteNonQuery();
-            // Convert.ToInt16 throws InvalidCastException on a database NULL and OverflowException
-            // above 32767, even though the out type is int.
-            dno = Convert.ToInt16(mysqlcmd.Parameters["@dno"].Value);
-            xb = Convert.ToInt16(mysqlcmd.Parameters["@xb"].Value);
-            // Convert.ToString turns a database NULL into an empty string instead of null.
-            zc = Convert.ToString(mysqlcmd.Parameters["@zc"].Value);
-            degree = Convert.ToString(mysqlcmd.Parameters["@degree"].Value);
-            dname = Convert.ToString(mysqlcmd.Parameters["@dname"].Value);
-            tname = Convert.ToString(mysqlcmd.Parameters["@tname"].Value);
-
+            try
+            {
+                mysqlcmd.ExecuteNonQuery();
+                // A database NULL, left when no teacher has the id, reads as 0, as the strings below
+                // read as empty.
+                dno = mysqlcmd.Parameters["@dno"].Value is DBNull ? 0 : Convert.ToInt32(mysqlcmd.Parameters["@dno"].Value);
+                xb = mysqlcmd.Parameters["@xb"].Value is DBNull ? 0 : Convert.ToInt32(mysqlcmd.Parameters["@xb"].Value);
+                // Convert.ToString turns a database NULL into an empty string instead of null.
+                zc = Convert.ToString(mysqlcmd.Parameters["@zc"].Value);
+                degree = Convert.ToString(mysqlcmd.Parameters["@degree"].Value);
+                dname = Convert.ToString(mysqlcmd.Parameters["@dname"].Value);
+                tname = Convert.ToString(mysqlcmd.Parameters["@tname"].Value);
+            }
+            finally
+            {
+                DB.close();
+            }
         }
 
 
@@ -142,37 +148,39 @@ namespace WindowsApplication1
                 mysqlcmd.Parameters["@stunumqk"].Direction = ParameterDirection.Output;
                 mysqlcmd.Parameters["@yyqk"].Direction = ParameterDirection.Output;
                 mysqlcmd.Parameters["@wyqk"].Direction = ParameterDirection.Output;
-                mysqlcmd.ExecuteNonQuery();
-                // Each integer read goes through Int16, so any count above 32767 throws here
-                // instead of being returned.
-                cno= Convert.ToInt16(mysqlcmd.Parameters["@cno"].Value);
-                tno = Convert.ToInt16(mysqlcmd.Parameters["@tno"].Value);
-                skxq=Convert.ToString(mysqlcmd.Parameters["@skxq"].Value);
-                sktime=Convert.ToInt16(mysqlcmd.Parameters["@sktime"].Value);
-                bno=Convert.ToInt16(mysqlcmd.Parameters["@bno"].Value);
-                tname=Convert.ToString(mysqlcmd.Parameters["@tname"].Value);
-                cname=Convert.ToString(mysqlcmd.Parameters["@cname"].Value);
-                bname=Convert.ToString(mysqlcmd.Parameters["@bname"].Value);
-                skxqn=Convert.ToString(mysqlcmd.Parameters["@skxqn"].Value);
-                zt=Convert.ToInt16(mysqlcmd.Parameters["@zt"].Value);
-                schno=Convert.ToInt16(mysqlcmd.Parameters["@schno"].Value);
-                schname=Convert.ToString(mysqlcmd.Parameters["@schname"].Value);
-                stunum=Convert.ToInt16(mysqlcmd.Parameters["@stunum"].Value);
-                yy=Convert.ToInt16(mysqlcmd.Parameters["@yy"].Value);
-                wy=Convert.ToInt16(mysqlcmd.Parameters["@wy"].Value);
-                ztbk=Convert.ToInt16(mysqlcmd.Parameters["@ztbk"].Value);
-                stunumbk=Convert.ToInt16(mysqlcmd.Parameters["@stunumbk"].Value);
-                yybk=Convert.ToInt16(mysqlcmd.Parameters["@yybk"].Value);
-                wybk=Convert.ToInt16(mysqlcmd.Parameters["@wybk"].Value);
-                ztqk=Convert.ToInt16(mysqlcmd.Parameters["@ztqk"].Value);
-                stunumqk=Convert.ToInt16(mysqlcmd.Parameters["@stunumqk"].Value);
-                yyqk=Convert.ToInt16(mysqlcmd.Parameters["@yyqk"].Value);
-                wyqk=Convert.ToInt16(mysqlcmd.Parameters["@wyqk"].Value);
-
-              
-              
-                // The shared connection is closed only on the branch that queried.
-                DB.close() ;
+                try
+                {
+                    mysqlcmd.ExecuteNonQuery();
+                    // Each integer read goes through Int32, the type of the parameters and outs.
+                    cno= Convert.ToInt32(mysqlcmd.Parameters["@cno"].Value);
+                    tno = Convert.ToInt32(mysqlcmd.Parameters["@tno"].Value);
+                    skxq=Convert.ToString(mysqlcmd.Parameters["@skxq"].Value);
+                    sktime=Convert.ToInt32(mysqlcmd.Parameters["@sktime"].Value);
+                    bno=Convert.ToInt32(mysqlcmd.Parameters["@bno"].Value);
+                    tname=Convert.ToString(mysqlcmd.Parameters["@tname"].Value);
+                    cname=Convert.ToString(mysqlcmd.Parameters["@cname"].Value);
+                    bname=Convert.ToString(mysqlcmd.Parameters["@bname"].Value);
+                    skxqn=Convert.ToString(mysqlcmd.Parameters["@skxqn"].Value);
+                    zt=Convert.ToInt32(mysqlcmd.Parameters["@zt"].Value);
+                    schno=Convert.ToInt32(mysqlcmd.Parameters["@schno"].Value);
+                    schname=Convert.ToString(mysqlcmd.Parameters["@schname"].Value);
+                    stunum=Convert.ToInt32(mysqlcmd.Parameters["@stunum"].Value);
+                    yy=Convert.ToInt32(mysqlcmd.Parameters["@yy"].Value);
+                    wy=Convert.ToInt32(mysqlcmd.Parameters["@wy"].Value);
+                    ztbk=Convert.ToInt32(mysqlcmd.Parameters["@ztbk"].Value);
+                    stunumbk=Convert.ToInt32(mysqlcmd.Parameters["@stunumbk"].Value);
+                    yybk=Convert.ToInt32(mysqlcmd.Parameters["@yybk"].Value);
+                    wybk=Convert.ToInt32(mysqlcmd.Parameters["@wybk"].Value);
+                    ztqk=Convert.ToInt32(mysqlcmd.Parameters["@ztqk"].Value);
+                    stunumqk=Convert.ToInt32(mysqlcmd.Parameters["@stunumqk"].Value);
+                    yyqk=Convert.ToInt32(mysqlcmd.Parameters["@yyqk"].Value);
+                    wyqk=Convert.ToInt32(mysqlcmd.Parameters["@wyqk"].Value);
+                }
+                finally
+                {
+                    // The shared connection is closed only on the branch that queried.
+                    DB.close() ;
+                }
             }
         }
          /// <summary>
@@ -193,13 +201,18 @@ namespace WindowsApplication1
              mysqlcmd.Parameters["@percent_qm"].Direction = ParameterDirection.Output;
              mysqlcmd.Parameters["@percent_ps"].Direction = ParameterDirection.Output;
              mysqlcmd.Parameters["@percent_sj"].Direction = ParameterDirection.Output;
-             mysqlcmd.ExecuteNonQuery();
-            // A NULL weight throws here. Values above 32767 overflow in the Int16 conversion.
-            percent_qm= Convert.ToInt16(mysqlcmd.Parameters["@percent_qm"].Value);
-            percent_ps=Convert.ToInt16(mysqlcmd.Parameters["@percent_ps"].Value);
-            percent_sj=Convert.ToInt16(mysqlcmd.Parameters["@percent_sj"].Value);
-
-            DB.close();
+             try
+             {
+                 mysqlcmd.ExecuteNonQuery();
+                 // A NULL weight throws here. Values above 32767 overflow in the Int16 conversion.
+                 percent_qm= Convert.ToInt16(mysqlcmd.Parameters["@percent_qm"].Value);
+                 percent_ps=Convert.ToInt16(mysqlcmd.Parameters["@percent_ps"].Value);
+                 percent_sj=Convert.ToInt16(mysqlcmd.Parameters["@percent_sj"].Value);
+             }
+             finally
+             {
+                 DB.close();
+             }
         
 
 
@@ -240,21 +253,27 @@ namespace WindowsApplication1
              mysqlcmd.Parameters["@clx_string"].Direction = ParameterDirection.Output;
              mysqlcmd.Parameters["@ctime"].Direction = ParameterDirection.Output;
              
-             mysqlcmd.ExecuteNonQuery();
-             xqmess = Convert.ToString(mysqlcmd.Parameters["@xqmess"].Value);
-             cname = Convert.ToString(mysqlcmd.Parameters["@cname"].Value);
-             zy = Convert.ToString(mysqlcmd.Parameters["@zy"].Value);
-             nj = Convert.ToString(mysqlcmd.Parameters["@nj"].Value);
-             bname = Convert.ToString(mysqlcmd.Parameters["@bname"].Value);
-             tname = Convert.ToString(mysqlcmd.Parameters["@tname"].Value);
-             year1 = Convert.ToString(mysqlcmd.Parameters["@year1"].Value);
-             month1 = Convert.ToString(mysqlcmd.Parameters["@month1"].Value);
-             day1 = Convert.ToString(mysqlcmd.Parameters["@day1"].Value);
-             clx_num = Convert.ToInt16(mysqlcmd.Parameters["@clx_num"].Value);
-             clx_string = Convert.ToString(mysqlcmd.Parameters["@clx_string"].Value);
-             // Unlike the other reads, ctime uses Int32 and so accepts the full int range.
-             ctime = Convert.ToInt32(mysqlcmd.Parameters["@ctime"].Value);
-             DB.close();
+             try
+             {
+                 mysqlcmd.ExecuteNonQuery();
+                 xqmess = Convert.ToString(mysqlcmd.Parameters["@xqmess"].Value);
+                 cname = Convert.ToString(mysqlcmd.Parameters["@cname"].Value);
+                 zy = Convert.ToString(mysqlcmd.Parameters["@zy"].Value);
+                 nj = Convert.ToString(mysqlcmd.Parameters["@nj"].Value);
+                 bname = Convert.ToString(mysqlcmd.Parameters["@bname"].Value);
+                 tname = Convert.ToString(mysqlcmd.Parameters["@tname"].Value);
+                 year1 = Convert.ToString(mysqlcmd.Parameters["@year1"].Value);
+                 month1 = Convert.ToString(mysqlcmd.Parameters["@month1"].Value);
+                 day1 = Convert.ToString(mysqlcmd.Parameters["@day1"].Value);
+                 clx_num = Convert.ToInt16(mysqlcmd.Parameters["@clx_num"].Value);
+                 clx_string = Convert.ToString(mysqlcmd.Parameters["@clx_string"].Value);
+                 // Unlike the other reads, ctime uses Int32 and so accepts the full int range.
+                 ctime = Convert.ToInt32(mysqlcmd.Parameters["@ctime"].Value);
+             }
+             finally
+             {
+                 DB.close();
+             }
               
         }
       
@@ -280,15 +299,21 @@ namespace WindowsApplication1
              mysqlcmd.Parameters["@forth"].Direction = ParameterDirection.Output;
              mysqlcmd.Parameters["@fifth"].Direction = ParameterDirection.Output;
              mysqlcmd.Parameters["@total"].Direction = ParameterDirection.Output;
-             mysqlcmd.ExecuteNonQuery();
-             // Int32 conversion here, so large counts do not overflow. A NULL count still throws.
-             first = Convert.ToInt32(mysqlcmd.Parameters["@first"].Value);
-             second = Convert.ToInt32(mysqlcmd.Parameters["@second"].Value);
-             third = Convert.ToInt32(mysqlcmd.Parameters["@third"].Value);
-             forth = Convert.ToInt32(mysqlcmd.Parameters["@forth"].Value);
-             fifth = Convert.ToInt32(mysqlcmd.Parameters["@fifth"].Value);
-             total = Convert.ToInt32(mysqlcmd.Parameters["@total"].Value);
-             DB.close();
+             try
+             {
+                 mysqlcmd.ExecuteNonQuery();
+                 // Int32 conversion here, so large counts do not overflow. A NULL count still throws.
+                 first = Convert.ToInt32(mysqlcmd.Parameters["@first"].Value);
+                 second = Convert.ToInt32(mysqlcmd.Parameters["@second"].Value);
+                 third = Convert.ToInt32(mysqlcmd.Parameters["@third"].Value);
+                 forth = Convert.ToInt32(mysqlcmd.Parameters["@forth"].Value);
+                 fifth = Convert.ToInt32(mysqlcmd.Parameters["@fifth"].Value);
+                 total = Convert.ToInt32(mysqlcmd.Parameters["@total"].Value);
+             }
+             finally
+             {
+                 DB.close();
+             }
             
          }
     }

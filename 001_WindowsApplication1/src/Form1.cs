@@ -13,6 +13,7 @@ namespace WindowsApplication1
         public Form1(object cno,object bno)
         {
             InitializeComponent();
+            try
             {
                //定义变量存储数据
                 int   percent_qm, percent_sj, percent_ps;
@@ -34,6 +35,8 @@ namespace WindowsApplication1
                 //创建ReportDocument对象
                 CrystalDecisions.CrystalReports.Engine.ReportDocument cryRpt = new
                  CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                // The report's engine handles and temporary files are released with the form.
+                Disposed += delegate { cryRpt.Dispose(); };
                 //载入报表文件
                 cryRpt.Load(reportPath);
                 //赋值在报表的相关控件上
@@ -63,6 +66,12 @@ namespace WindowsApplication1
                 //在窗体上面显示
                 crystalReportViewer1.ReportSource = cryRpt;
            }
+            catch
+            {
+                // A form that fails to build is disposed here, and with it a report already made.
+                Dispose();
+                throw;
+            }
 
             
         }

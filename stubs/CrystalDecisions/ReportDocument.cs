@@ -7,7 +7,8 @@ using CrystalDecisions.Shared;
 
 namespace CrystalDecisions.CrystalReports.Engine
 {
-    public class ReportDocument
+    /// <summary>A component, as the engine's report is, so that its owner disposes it.</summary>
+    public class ReportDocument : System.ComponentModel.Component
     {
         public ReportDocument()
         {
