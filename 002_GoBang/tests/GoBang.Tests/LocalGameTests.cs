@@ -26,8 +26,9 @@ public class LocalGameTests
 			board.ClickMenu("tsmiPvC");
 			board.WhiteFirst();
 			// The computer answers X7Y7, X3Y5, X4Y3, X4Y4, X4Y2 and X4Y5; white's column X3 is complete first.
-			foreach(int n in new[] { 3, 4, 2 })
-				board.Play(3, n);
+			board.Play(3, 3);
+			board.Play(3, 4);
+			board.Play(3, 2);
 			board.Play(2, 2);
 			board.Play(1, 2);
 			board.Play(3, 1);
