@@ -131,7 +131,7 @@ namespace GoBang
 		private System.Drawing.Image hei = System.Drawing.Image.FromFile("black.gif");//下棋子的图形
 		private System.Drawing.Image bai = System.Drawing.Image.FromFile("white.gif");
 
-		private System.Drawing.Graphics oo;
+		private System.Drawing.Graphics graphics;
 
 		private int computertime = 0;
 
@@ -1367,10 +1367,10 @@ namespace GoBang
 		//摆放棋子
 		public void paint()
 		{
-			if(oo != null)
-				oo.Dispose();
-			oo = this.CreateGraphics();
-			oo.DrawImage(map,0,10,map.Width+0,map.Height);
+			if(graphics != null)
+				graphics.Dispose();
+			graphics = this.CreateGraphics();
+			graphics.DrawImage(map,0,10,map.Width+0,map.Height);
 			// per and wpx/wpy carry a stone placed from outside this form. per 0 is white, 1 is
 			// black, and any other value (default 2) places nothing.
 			if(per == 0)
@@ -1542,11 +1542,11 @@ namespace GoBang
 							{
 								if(shifouxiazi[i,j] == 0)
 								{
-									oo.DrawImage(bai,i*40,j*40+10,40,40);
+									graphics.DrawImage(bai,i*40,j*40+10,40,40);
 								}
 								if(shifouxiazi[i,j] == 1)
 								{
-									oo.DrawImage(hei,i*40,j*40+10,40,40);
+									graphics.DrawImage(hei,i*40,j*40+10,40,40);
 								}
 							}
 					}
@@ -1563,11 +1563,11 @@ namespace GoBang
 				{
 					if(shifouxiazi[i,j] == 0)
 					{
-						oo.DrawImage(bai,i*40,j*40+10,40,40);
+						graphics.DrawImage(bai,i*40,j*40+10,40,40);
 					}
 					if(shifouxiazi[i,j] == 1)
 					{
-						oo.DrawImage(hei,i*40,j*40+10,40,40);
+						graphics.DrawImage(hei,i*40,j*40+10,40,40);
 					}
 				}
 		}
