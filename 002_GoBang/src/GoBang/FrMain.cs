@@ -1689,15 +1689,15 @@ namespace GoBang
 							if(player2lines[i,j] >= lines2max)//是否电脑自己已经能赢?
 							{
 								lines2max = player2lines[i,j];
-								l1max_x = i;
-								l1max_y = j;
+								l2max_x = i;
+								l2max_y = j;
 							}
 
 							if(player1lines[i,j] >= lines1max)//是否玩家已经赢，防止玩家赢
 							{
 								lines1max = player1lines[i,j];
-								l2max_x = i;
-								l2max_y = j;
+								l1max_x = i;
+								l1max_y = j;
 							}
 						}
 					}
@@ -1707,13 +1707,13 @@ namespace GoBang
 				// 4-stone line (800) beats one opponent 4-stone line (720).
 				if(lines2max >= lines1max)
 				{
-					m = l1max_x;
-					n = l1max_y;
+					m = l2max_x;
+					n = l2max_y;
 				}
 				else
 				{
-					m = l2max_x;
-					n = l2max_y;
+					m = l1max_x;
+					n = l1max_y;
 				}
 			}
 
