@@ -1026,11 +1026,11 @@ namespace GoBang
 		private void timer1_Tick(object sender, System.EventArgs e)
 		{
 			
-			long sangetime = System.Environment.TickCount;
-			long haveseconds = sangetime - computertime;
-			long hs = haveseconds / 3600000 % 24;
-			long ms = haveseconds / 60000 % 60;
-			long ss = haveseconds / 1000 % 60;
+			long nowtime = System.Environment.TickCount;
+			long havemilliseconds = nowtime - computertime;
+			long hs = havemilliseconds / 3600000 % 24;
+			long ms = havemilliseconds / 60000 % 60;
+			long ss = havemilliseconds / 1000 % 60;
 			label3.Text = DateTime.Now.ToLongTimeString();
 			label4.Text = string.Format("程序已启动{0}小时，{1}分钟，{2}秒",hs.ToString(),ms.ToString(),ss.ToString());
 		}
