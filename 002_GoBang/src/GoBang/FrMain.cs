@@ -1370,7 +1370,7 @@ namespace GoBang
 			if(graphics != null)
 				graphics.Dispose();
 			graphics = this.CreateGraphics();
-			graphics.DrawImage(map,0,10,map.Width+0,map.Height);
+			graphics.DrawImage(map,0,10,map.Width,map.Height);
 			// per and wpx/wpy carry a stone placed from outside this form. per 0 is white, 1 is
 			// black, and any other value (default 2) places nothing.
 			if(per == 0)
