@@ -996,8 +996,6 @@ namespace GoBang
 
 		private void tsmiRestart_Click(object sender, System.EventArgs e)
 		{
-			// This local hides the gin field.
-			string gin;
 			if(contet==true)//如果已经建立连接
 			{
 				nplayers = false;
@@ -1005,14 +1003,12 @@ namespace GoBang
 				if(hem==true)
 				{
 					begin = false;
-					gin = "gin;hem";
-					frServer.getin(gin);
+					frServer.getin("gin;hem");
 				}
 				else
 				{
 					begin = true;
-					gin = "gin;pat";
-					frClient.getin1(gin);
+					frClient.getin1("gin;pat");
 				}
                 KongJianName();
 				paintdown();
@@ -1427,7 +1423,6 @@ namespace GoBang
 		public void paintdown1()
 		{
 			paint();
-			string gin;
 			// win0 means white (player1) completed a line, and win1 means black (player2). In
 			// player-versus-computer mode, white is the human.
 			if(win0 == true)//白棋胜利，玩家或者玩家2为胜利方
@@ -1451,15 +1446,13 @@ namespace GoBang
 				{
 					if(hem==true)
 					{
-						gin = "in0;";
-						frServer.getin(gin);
+						frServer.getin("in0;");
 						lbWinner.Text = this.lbPlay2.Text;
 						lbWinScores.Text = GetWinScore(score1,score2);
 					}
 					else
 					{
-						gin = "in0;";
-						frClient.getin1(gin);
+						frClient.getin1("in0;");
 						lbWinner.Text = this.lbPlay2.Text;
 						lbWinScores.Text = GetWinScore(score1,score2);
 					}
@@ -1489,15 +1482,13 @@ namespace GoBang
 					{
 						if(hem==true)
 						{
-							gin = "in1;";
-							frServer.getin(gin);
+							frServer.getin("in1;");
 							lbWinner.Text = this.lbPlay1.Text;
 							lbWinScores.Text = GetWinScore(score1,score2);
 						}
 						else
 						{
-							gin = "in1;";
-							frClient.getin1(gin);
+							frClient.getin1("in1;");
 							lbWinner.Text = this.lbPlay1.Text;
 							lbWinScores.Text = GetWinScore(score1,score2);
 						}
@@ -1518,15 +1509,13 @@ namespace GoBang
 						{
 							if(hem==true)
 							{
-								gin = "now;";
-								frServer.getin(gin);
+								frServer.getin("now;");
 								lbWinner.Text = this.frServer.tbSName.Text;
 								lbWinScores.Text = GetWinScore(score1,score2);
 							}
 							else
 							{
-								gin = "now;";
-								frClient.getin1(gin);
+								frClient.getin1("now;");
 								lbWinner.Text = this.frClient.tbCName.Text;
 								lbWinScores.Text = GetWinScore(score1,score2);
 							}
