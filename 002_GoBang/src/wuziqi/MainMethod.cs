@@ -153,12 +153,12 @@ namespace wuziqi
         {
             score1 = 0;
             score2 = 0;
-            for (int temp1 = 0; temp1 <= 14; temp1++)
+            for (int i = 0; i <= 14; i++)
             {
-                for (int temp2 = 0; temp2 <= 14; temp2++)
+                for (int j = 0; j <= 14; j++)
                 {
-                    score1 = score1 + player1lines[temp1, temp2];
-                    score2 = score2 + player2lines[temp1, temp2];
+                    score1 = score1 + player1lines[i, j];
+                    score2 = score2 + player2lines[i, j];
                 }
             }
         }
