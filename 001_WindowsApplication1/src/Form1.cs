@@ -53,12 +53,12 @@ namespace WindowsApplication1
                 ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text19"]).Text = percent_ps.ToString();
                 ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text21"]).Text = percent_sj.ToString();
                 ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text25"]).Text = percent_qm.ToString();
-                ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text38"]).Text = year1.ToString();
-                ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text39"]).Text = month1.ToString();
-                ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text40"]).Text = day1.ToString();
-                ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text43"]).Text = year1.ToString();
-                ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text42"]).Text = month1.ToString();
-                ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text41"]).Text = day1.ToString();
+                ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text38"]).Text = year1;
+                ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text39"]).Text = month1;
+                ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text40"]).Text = day1;
+                ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text43"]).Text = year1;
+                ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text42"]).Text = month1;
+                ((TextObject)cryRpt.ReportDefinition.ReportObjects["Text41"]).Text = day1;
                 //读取学生的信息生成dataset组建
                 DataSet ds = db.GetDataSet("select snumber,sname,Grade,Grade_ps,Grade_end,Grade_design from sc where cno=" + Convert.ToInt32(cno).ToString() + " and bno=" + Convert.ToInt32(bno).ToString());
                 //设定数据源信息
