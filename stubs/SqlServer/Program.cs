@@ -26,8 +26,8 @@ class TdsSession
 {
     // Chinese_PRC_CI_AS: LCID 0x0804 (code page 936), case, kana and width insensitive.
     static readonly byte[] Collation = { 0x04, 0x08, 0xD0, 0x00, 0x00 };
-    static readonly Encoding VarcharEncoding = Encoding.GetEncoding(936);
-    const byte INTN = 0x26, BIGVARCHR = 0xA7, NVARCHAR = 0xE7;
+    internal static readonly Encoding VarcharEncoding = Encoding.GetEncoding(936);
+    internal const byte INTN = 0x26, BIGVARCHR = 0xA7, NVARCHAR = 0xE7;
 
     readonly NetworkStream stream;
     NpgsqlConnection? pg;
@@ -276,12 +276,12 @@ class Reader(byte[] data, int at)
         p.Type = Byte();
         switch (p.Type)
         {
-            case 0x26: p.MaxLength = Byte(); break;
-            case 0xA7: case 0xE7: p.MaxLength = UShort(); Take(5); break;
+            case TdsSession.INTN: p.MaxLength = Byte(); break;
+            case TdsSession.BIGVARCHR: case TdsSession.NVARCHAR: p.MaxLength = UShort(); Take(5); break;
             default: throw new IOException("unsupported parameter type " + p.Type);
         }
         p.TypeInfo = data[start..at];
-        if (p.Type == 0x26)
+        if (p.Type == TdsSession.INTN)
         {
             int len = Byte();
             p.Value = len == 0 ? null : BitConverter.ToInt64(Take(len).Concat(new byte[8]).ToArray(), 0);
@@ -295,7 +295,7 @@ class Reader(byte[] data, int at)
     }
 
     static string Decode(byte type, byte[] bytes) =>
-        (type == 0xE7 ? Encoding.Unicode : Encoding.GetEncoding(936)).GetString(bytes);
+        (type == TdsSession.NVARCHAR ? Encoding.Unicode : TdsSession.VarcharEncoding).GetString(bytes);
 }
 
 /// <summary>Builds a token stream.</summary>
@@ -341,17 +341,17 @@ class Tokens
     {
         if (value == null || value is DBNull)
         {
-            if (type == 0x26) Bytes(0); else Bytes(0xFF, 0xFF);
+            if (type == TdsSession.INTN) Bytes(0); else Bytes(0xFF, 0xFF);
             return;
         }
-        if (type == 0x26)
+        if (type == TdsSession.INTN)
         {
             Bytes((byte)max).Bytes(BitConverter.GetBytes(Convert.ToInt64(value))[..max]);
             return;
         }
-        byte[] text = (type == 0xE7 ? Encoding.Unicode : Encoding.GetEncoding(936)).GetBytes(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)!);
+        byte[] text = (type == TdsSession.NVARCHAR ? Encoding.Unicode : TdsSession.VarcharEncoding).GetBytes(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)!);
         int len = Math.Min(text.Length, max);
-        if (type == 0xE7) len &= ~1;
+        if (type == TdsSession.NVARCHAR) len &= ~1;
         Bytes((byte)len, (byte)(len >> 8)).Bytes(text[..len]);
     }
 }
